@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class EnemyInfo : MonoBehaviour
+{
+	public int HP;
+
+	public int dame;
+
+	public float reattackTime;
+
+	public float timeWaitToAttack;
+
+	public float timeToFallBack;
+
+	public AudioClip gunSound;
+
+	public AudioClip[] deadSound;
+
+	private void Update()
+	{
+		if (HP <= 0)
+		{
+			// This runs every frame while HP is zero or less, adding another DestroyTimer each
+			// frame until the object is destroyed.
+			GetComponent<Animator>().enabled = false;
+			GetComponent<SeekSteer>().enabled = false;
+			base.gameObject.AddComponent<DestroyTimer>();
+		}
+	}
+}
