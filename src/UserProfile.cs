@@ -242,9 +242,8 @@ public class UserProfile : MonoBehaviour {
 		isFirstTime = SecuredPlayerPrefs.GetInt ("isFirstTime", 0);
 
 		coin = SecuredPlayerPrefs.GetInt("coin", 0);
-		// The result is discarded, so the isRemoveAds static keeps its in-memory value, which
-		// SaveAll then writes back.
-		SecuredPlayerPrefs.GetInt ("isRemoveAds", 0);
+		// The stored purchase flag replaces the static's compiled 1; a missing key reads as 0.
+		isRemoveAds = SecuredPlayerPrefs.GetInt ("isRemoveAds", 0);
 		balo = SecuredPlayerPrefs.GetInt ("balo", 0);
 		gangtay = SecuredPlayerPrefs.GetInt ("gangtay", 0);
 		giamthanh = SecuredPlayerPrefs.GetInt ("giamthanh", 0);

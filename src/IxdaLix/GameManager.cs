@@ -54,6 +54,7 @@ namespace IxdaLix
 
         void Awake()
         {
+            m_motionSdk = GameObject.Find("MotionSdkLoader").GetComponent<MotionSdkLoader>();
             m_motionSdk.OnLoadSdk += OnLoadSdkFromServer;
         }
 
