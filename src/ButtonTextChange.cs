@@ -11,11 +11,12 @@ public class ButtonTextChange : MonoBehaviour {
 	public dfButton btnNext;
 	public dfButton btnPrev;
 	/// <summary>
-	/// Changed only by the two click handlers, not by Start.
+	/// Start takes the saved setting; the two click handlers change it.
 	/// </summary>
 	public static bool isVibrate = true;
 
 	void Start () {
+		isVibrate = GameSetting.vibrate == 1;
 		if(Language.isEnglish){
 			lbl.Text = "ON";
 		}else{

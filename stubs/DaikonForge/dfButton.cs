@@ -10,60 +10,12 @@ public class dfButton : dfControl
         Disabled
     }
 
-    private string text = "";
-    private ButtonState state = ButtonState.Default;
-    private string backgroundSprite;
-    private string hoverSprite;
-    private string focusSprite;
-    private string pressedSprite;
-    private string disabledSprite;
-    private RectOffset padding = new RectOffset();
-
-    public string Text
-    {
-        get { return text; }
-        set { text = value; }
-    }
-
-    public ButtonState State
-    {
-        get { return state; }
-        set { state = value; }
-    }
-
-    public string BackgroundSprite
-    {
-        get { return backgroundSprite; }
-        set { backgroundSprite = value; }
-    }
-
-    public string HoverSprite
-    {
-        get { return hoverSprite; }
-        set { hoverSprite = value; }
-    }
-
-    public string FocusSprite
-    {
-        get { return focusSprite; }
-        set { focusSprite = value; }
-    }
-
-    public string PressedSprite
-    {
-        get { return pressedSprite; }
-        set { pressedSprite = value; }
-    }
-
-    public string DisabledSprite
-    {
-        get { return disabledSprite; }
-        set { disabledSprite = value; }
-    }
-
-    public RectOffset Padding
-    {
-        get { return padding; }
-        set { padding = value; }
-    }
+    public string Text { get; set; } = "";
+    public ButtonState State { get; set; }
+    public string BackgroundSprite { get; set; }
+    public string HoverSprite { get; set; }
+    public string FocusSprite { get; set; }
+    public string PressedSprite { get; set; }
+    public string DisabledSprite { get; set; }
+    public RectOffset Padding { get; set; } = new RectOffset();
 }

@@ -6,8 +6,6 @@ using UnityEngine;
 
 public class dfControl : MonoBehaviour
 {
-    private bool isEnabled = true;
-
     // Showing or hiding a control shows or hides its GameObject.
     public bool IsVisible
     {
@@ -15,11 +13,7 @@ public class dfControl : MonoBehaviour
         set { gameObject.SetActive(value); }
     }
 
-    public bool IsEnabled
-    {
-        get { return isEnabled; }
-        set { isEnabled = value; }
-    }
+    public bool IsEnabled { get; set; } = true;
 
     // host side: what a tap on the control does. OnClick(dfControl, dfMouseEventArgs) is called
     // on every MonoBehaviour of the control's GameObject, then of each parent up to the root.

@@ -3,18 +3,6 @@ using UnityEngine;
 
 public class dfLabel : dfControl
 {
-    private string text = "";
-    private Color32 color = new Color32(255, 255, 255, 255);
-
-    public string Text
-    {
-        get { return text; }
-        set { text = value; }
-    }
-
-    public Color32 Color
-    {
-        get { return color; }
-        set { color = value; }
-    }
+    public string Text { get; set; } = "";
+    public Color32 Color { get; set; } = new Color32(255, 255, 255, 255);
 }

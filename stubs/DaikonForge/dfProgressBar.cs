@@ -3,11 +3,5 @@
 
 public class dfProgressBar : dfControl
 {
-    private float value;
-
-    public float Value
-    {
-        get { return value; }
-        set { this.value = value; }
-    }
+    public float Value { get; set; }
 }

@@ -4,32 +4,8 @@ using UnityEngine;
 
 public class dfSprite : dfControl
 {
-    private Vector3 relativePosition;
-    private float width;
-    private float height;
-    private string spriteName;
-
-    public Vector3 RelativePosition
-    {
-        get { return relativePosition; }
-        set { relativePosition = value; }
-    }
-
-    public float Width
-    {
-        get { return width; }
-        set { width = value; }
-    }
-
-    public float Height
-    {
-        get { return height; }
-        set { height = value; }
-    }
-
-    public string SpriteName
-    {
-        get { return spriteName; }
-        set { spriteName = value; }
-    }
+    public Vector3 RelativePosition { get; set; }
+    public float Width { get; set; }
+    public float Height { get; set; }
+    public string SpriteName { get; set; }
 }

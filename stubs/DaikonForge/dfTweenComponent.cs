@@ -13,15 +13,10 @@ public abstract class dfTweenComponent<T> : dfTweenPlayableBase
     public T endValue;
     public float length = 1f;
 
-    private string tweenName;
     private bool isPlaying;
     private float elapsed;
 
-    public override string TweenName
-    {
-        get { return tweenName; }
-        set { tweenName = value; }
-    }
+    public override string TweenName { get; set; }
 
     public override bool IsPlaying
     {

@@ -134,7 +134,7 @@ namespace UnityEngine.Hosting
 			{
 				any = false;
 				foreach (MonoBehaviour b in Live<MonoBehaviour>())
-					if (b.awoken && Started.Add(b)) { b.Call("Start"); any = true; }
+					if (b.awoken && b.isActiveAndEnabled && Started.Add(b)) { b.Call("Start"); any = true; }
 			}
 			Each("FixedUpdate");
 			Physics.Step(Time.deltaTime);

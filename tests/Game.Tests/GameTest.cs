@@ -25,13 +25,25 @@ public abstract class GameTest : IDisposable
 		ResetStatics();
 	}
 
-	/// <summary>Runs the static initializers of the game's types again, as a new process would.</summary>
+	/// <summary>Clears the game's statics and runs their initializers again, as a new process would.</summary>
 	protected static void ResetStatics()
 	{
-		foreach (Type t in typeof(UserProfile).Assembly.GetTypes())
-			if (!t.ContainsGenericParameters && t.TypeInitializer != null
-				&& t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => !f.IsInitOnly && !f.IsLiteral))
-				t.TypeInitializer.Invoke(null, null);
+		foreach (Type t in typeof(UserProfile).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+		{
+			var fields = t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsInitOnly && !f.IsLiteral).ToList();
+			foreach (FieldInfo f in fields) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (fields.Count > 0 && t.TypeInitializer != null) RunInitializer(t);
+		}
+	}
+
+	// ConstructorInfo.Invoke does not run a type initializer again once it has run; a call from IL does.
+	static void RunInitializer(Type t)
+	{
+		var dm = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+		var il = dm.GetILGenerator();
+		il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+		il.Emit(System.Reflection.Emit.OpCodes.Ret);
+		((Action)dm.CreateDelegate(typeof(Action)))();
 	}
 
 	/// <summary>A new process on the same PlayerPrefs file.</summary>
