@@ -265,7 +265,6 @@ namespace IxdaLix
 				{
                     mLoadingResult = MotionSdkLib.InitSdkFromServer(sdkType, 1, mSdkData[sdkType]);
                 }
-				mLoadingResult = MotionSdkLoader.ERROR_NEED_INTERNET;
 
                 if (OnLoadSdk != null)
                 {
