@@ -115,10 +115,10 @@ namespace UnityEngine.Hosting
 			return GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(b => b.alive && b.enabled).ToList();
 		}
 
-		static void Each(string message, bool startedOnly = true)
+		static void Each(string message)
 		{
 			foreach (MonoBehaviour b in Live<MonoBehaviour>())
-				if (b.isActiveAndEnabled && (!startedOnly || Started.Contains(b))) b.Call(message);
+				if (b.isActiveAndEnabled && Started.Contains(b)) b.Call(message);
 		}
 
 		static readonly HashSet<MonoBehaviour> Started = new HashSet<MonoBehaviour>();

@@ -149,13 +149,13 @@ namespace UnityEngine
 		{
 			if (value == activeSelfFlag) return;
 			bool was = activeInHierarchy;
-			if (!value) ChangeActivity(false);
+			if (!value) Deactivate();
 			activeSelfFlag = value;
 			if (value && !was && activeInHierarchy) WakeTree();
 		}
 
 		// OnDisable for every behaviour below that stops being active, and their coroutines end.
-		void ChangeActivity(bool toActive)
+		void Deactivate()
 		{
 			if (!activeInHierarchy) return;
 			foreach (Transform t in transform.SelfAndDescendants())
@@ -241,9 +241,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
 		{
-			Host.building++;
-			var copy = new GameObject(name) { tag = tag, activeSelfFlag = activeSelfFlag, asset = false };
-			Host.building--;
+			var copy = new GameObject(name) { tag = tag, activeSelfFlag = activeSelfFlag };
 			if (transform is RectTransform r) ((RectTransform)copy.transform.BecomeRect()).anchoredPosition = r.anchoredPosition;
 			map[this] = copy;
 			map[transform] = copy.transform;
@@ -268,7 +266,7 @@ namespace UnityEngine
 		internal void DestroyNow()
 		{
 			if (!alive) return;
-			ChangeActivity(false);
+			Deactivate();
 			foreach (Transform t in transform.SelfAndDescendants().ToList())
 			{
 				foreach (Component c in t.gameObject.components.ToList())
