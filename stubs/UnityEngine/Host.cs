@@ -136,8 +136,12 @@ namespace UnityEngine.Hosting
 				foreach (MonoBehaviour b in Live<MonoBehaviour>())
 					if (b.awoken && b.isActiveAndEnabled && Started.Add(b)) { b.Call("Start"); any = true; }
 			}
-			Each("FixedUpdate");
-			Physics.Step(Time.deltaTime);
+			// Fixed steps run by scaled time: none while time is stopped.
+			if (Time.timeScale != 0f)
+			{
+				Each("FixedUpdate");
+				Physics.Step(Time.deltaTime);
+			}
 			Each("Update");
 			foreach (MonoBehaviour b in GameObject.All.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
 				b.StepCoroutines();

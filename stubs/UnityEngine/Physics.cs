@@ -164,11 +164,9 @@ namespace UnityEngine
 				{
 					Collider a = cols[i], b = cols[j];
 					if (a.gameObject == b.gameObject || (bodies[i] != null && bodies[i] == bodies[j])) continue;
-					// Simplification: Unity sends trigger messages only when one of the pair has a
-					// Rigidbody; here any overlapping pair with a trigger gets them, so scenes are
-					// easier to build. Solid pairs need a Rigidbody, as in Unity.
+					// As in Unity, a pair gets messages only when one side has a Rigidbody.
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (!trigger && bodies[i] == null && bodies[j] == null) continue;
+					if (bodies[i] == null && bodies[j] == null) continue;
 					if (!Overlap(shapes[i], shapes[j])) continue;
 					var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
 					if (trigger)

@@ -136,7 +136,7 @@ public class LevelEndTests : LevelTest
 	}
 
 	[Fact]
-	public void J29_LongMapRideSlowsSwitchesSpawnsAndTheEndZoneWins()
+	public void J29_LongMapRideStopsWhilePausedSlowsSwitchesSpawnsAndTheEndZoneWins()
 	{
 		UserProfile.currentMission = UserProfile.lockMission = 0;
 		Transform car = null, wheel = null;
@@ -146,8 +146,9 @@ public class LevelEndTests : LevelTest
 			Calm(l);
 			Results(l);
 			car = Make<MovementLongMap>("Movements").transform;
-			car.position = new Vector3(0, 50, 0);
+			car.position = new Vector3(0, 0.5f, 0);
 			car.gameObject.AddComponent<BoxCollider>();
+			car.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			var cc = car.gameObject.AddComponent<CarControl>();
 			cc.banh1 = wheel = Make("Wheel 1", car).transform;
 			cc.banh2 = Make("Wheel 2", car).transform;
@@ -156,9 +157,18 @@ public class LevelEndTests : LevelTest
 			groupB.SetActive(false);
 			Zone("Slow Zone", 5, new[] { groupA }, new[] { groupB });
 			Zone("Disable Zone endmap", 6.5f, new GameObject[0], new GameObject[0]);
+			Make<dfButton>("Button Pause", l.ControlPanel.transform);
+			Make<dfButton>("Button Resume", l.PausePanel.transform);
 		});
 		Host.Frame();
 		Assert.Equal(0.1f, car.position.x, 3);
+		Assert.True(groupA.activeSelf);
+		Click(L.UI, "Button Pause");
+		Host.Frames(25);
+		Assert.Equal(0.1f, car.position.x, 3);
+		Click(L.UI, "Button Resume");
+		Host.Frame();
+		Assert.Equal(0.2f, car.position.x, 3);
 		Assert.True(Host.RunUntil(() => MovementLongMap.speed < 0.1f, 60));
 		Assert.Equal(0.008f, MovementLongMap.speed);
 		Assert.InRange(car.position.x, 3.9f, 4.1f);
@@ -187,7 +197,7 @@ public class LevelEndTests : LevelTest
 	{
 		var z = Make<BoxCollider>(name);
 		z.isTrigger = true;
-		z.transform.position = new Vector3(x, 50, 0);
+		z.transform.position = new Vector3(x, 0.5f, 0);
 		var t = z.gameObject.AddComponent<LongMapTriggerControl>();
 		t.spawns = off; t.enableSpawns = on;
 	}

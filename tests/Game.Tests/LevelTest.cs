@@ -135,6 +135,7 @@ public abstract class LevelTest : GameTest
 			});
 			var wp = Make<SphereCollider>("WP 1");
 			wp.isTrigger = true;
+			wp.radius = 1f;	// reaches the enemy's chest, whose kinematic Rigidbody sets it off
 			wp.transform.position = new Vector3(0, 0, 10);
 			L.Area = wp.gameObject.AddComponent<ShootArea>();
 			L.Zone = Make("Zone 1");
