@@ -202,6 +202,7 @@ public class Manager_Motion : MonoBehaviour
                 if (Util.IsEmail(text))
                 {
                     get(3, getRegisterEmail_Sentence(inputMotionID, text));
+                    inputMotionID = string.Empty;
                 }
                 else
                 {
@@ -212,7 +213,6 @@ public class Manager_Motion : MonoBehaviour
             {
                 Debug.Log("Input Text is Empty!, Check Please!!");
             }
-            inputMotionID = string.Empty;
         }
         else
         {

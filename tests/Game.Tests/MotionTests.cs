@@ -193,9 +193,13 @@ public class MotionTests : GameTest
 		Assert.Equal("", m.inputid_inputfield.text);
 		Assert.True(Registered());
 		Assert.Equal(0, PlayerPrefs.GetInt(Pref.Joystick_Register));
+		m.register_inputfield.text = "me.example.com";
+		m.enter_in_registerEmail();
+		Assert.Equal("Enter a valid e-mail address.", m.toasttext.text);
 		m.register_inputfield.text = "me@example.com";
 		m.enter_in_registerEmail();
 		Assert.True(Host.RunUntil(() => m.successregisteremail_object.activeSelf, 5));
+		Assert.Contains("\"ok\"", new WWW(m.getForgot_Sentence("me@example.com")).text);
 		Assert.Equal(1, PlayerPrefs.GetInt(Pref.Joystick_Register));
 		Assert.True(Host.RunUntil(() => Scene() == "Root", 150));
 	}
