@@ -277,7 +277,20 @@ public class Manager_Motion : MonoBehaviour
         }
 
         Debug.Log("Result : " + www.text);
-        var getData = JsonMapper.ToObject(www.text);
+        JsonData getData = null;
+        try
+        {
+            if (string.IsNullOrEmpty(www.error)) getData = JsonMapper.ToObject(www.text);
+        }
+        catch (JsonException)
+        {
+        }
+        if (getData == null || !getData.ContainsKey("result"))
+        {
+            www.Dispose();
+            Util.setactive(obj_ConnectInternet);
+            yield break;
+        }
         checkRegister = false;
         switch (id)
         {
@@ -353,6 +366,7 @@ public class Manager_Motion : MonoBehaviour
                 }
                 break;
             case 4:
+                checkRegister = true;
                 break;
             default:
                 break;
@@ -410,8 +424,8 @@ public class Manager_Motion : MonoBehaviour
                 Util.setnonactive(closebt);
                 Util.setnonactive(obj_RemoveDevice);
                 Util.setactive(obj_RegisterEmail);
-                get(4, getDeleteDevice_Sentence(inputMotionID, deleteposition));
-                get(1, getRegisterMotionID_Sentence(inputMotionID));
+                get(4, getDeleteDevice_Sentence(inputMotionID, int.Parse(devicesInfo[deleteposition, 1])));
+                requestRegisterSentence = getRegisterMotionID_Sentence(inputMotionID);
             }
             else
             {
@@ -442,14 +456,14 @@ public class Manager_Motion : MonoBehaviour
 
     public string getRegisterEmail_Sentence(string pSerialNum, string pEmail)
     {
-        var sentence = basicUrl + "register_email.php?serial=" + pSerialNum + "&email=" + pEmail;
-        return Uri.EscapeUriString(sentence);
+        var sentence = basicUrl + "register_email.php?serial=" + Uri.EscapeDataString(pSerialNum) + "&email=" + Uri.EscapeDataString(pEmail);
+        return sentence;
     }
 
     public string getForgot_Sentence(string pEmail)
     {
-        var sentence = basicUrl + "foget_serial.php?email=" + pEmail;
-        return Uri.EscapeUriString(sentence);
+        var sentence = basicUrl + "foget_serial.php?email=" + Uri.EscapeDataString(pEmail);
+        return sentence;
     }
 
     public string getDeleteDevice_Sentence(string pSerialNum, int pSeq)

@@ -58,6 +58,11 @@ namespace IxdaLix
             m_motionSdk.OnLoadSdk += OnLoadSdkFromServer;
         }
 
+        void OnDestroy()
+        {
+            m_motionSdk.OnLoadSdk -= OnLoadSdkFromServer;
+        }
+
         public void OnClickTypeSyriRa()
         {
             m_motionSdk.LoadSdk(MotionClientType.SYRIRA);

@@ -28,7 +28,7 @@ namespace IxdaLix
 		public const int SDKTYPE_MAX = 7;
 
 		/// <summary>
-		/// Set by LoadSdk and used by getDataFromURL when it calls InitSdkFromServer.
+		/// Set by LoadSdk to the type last asked for. GameManager shows it.
 		/// </summary>
 		public static int mSdkType = SDKTYPE_SYRIRA;
 
@@ -261,6 +261,10 @@ namespace IxdaLix
 				{
 					mLoadingResult = MotionSdkLoader.ERROR_NEED_INTERNET;
 				}
+				else if (Application.isEditor)
+				{
+					mLoadingResult = MotionSdkLoader.SUCCESS;
+				}
 				else
 				{
                     mLoadingResult = MotionSdkLib.InitSdkFromServer(sdkType, 1, mSdkData[sdkType]);
@@ -308,7 +312,7 @@ namespace IxdaLix
                 }
 				else
                 {
-                    mLoadingResult = MotionSdkLib.InitSdkFromServer(MotionSdkLib.mSdkType, 1, data.message.Trim());
+                    mLoadingResult = MotionSdkLib.InitSdkFromServer(gadget_type, 1, data.message.Trim());
 				}
             }
             else

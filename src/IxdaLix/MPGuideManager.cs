@@ -71,6 +71,7 @@ namespace IxdaLix
             // way.
             if (eventArgs.ResultCode == MotionSdkLoader.SUCCESS)
             {
+				scene =  SceneManager.GetActiveScene();
 				if(scene.name.Equals("SyriRaConnectGuide")){
 				m_btnConnect.SetActive (true);
 				text1.SetActive (true);
@@ -128,8 +129,8 @@ namespace IxdaLix
 		}
 		/// <summary>
 		/// Hides the network picture and shows "searching" for half a second before asking for the
-		/// SDK data again. The handler is added again before LoadSdk, so the result still reaches
-		/// OnLoadSdkFromServer.
+		/// SDK data again. The handler is removed and added again before LoadSdk, so the result
+		/// reaches OnLoadSdkFromServer once.
 		/// </summary>
 		IEnumerator delay0_5()
 		{
@@ -141,6 +142,7 @@ namespace IxdaLix
 				internet_retry_bt.SetActive (false);
 			}
 
+			m_motionSdk.OnLoadSdk -= OnLoadSdkFromServer;
 			m_motionSdk.OnLoadSdk += OnLoadSdkFromServer;
 			m_motionSdk.LoadSdk (MotionSdkLib.SDKTYPE_SYRIRA);
 		}
@@ -277,19 +279,19 @@ namespace IxdaLix
 
 		private IEnumerator WaitForRequest(int id, WWW www) {
 			yield return www;
-			// Listeners of OnHttpRequest are told first. The body is then parsed as JSON, whatever
-			// the request id.
+			// Listeners of OnHttpRequest are told first. The body of a request without an error is
+			// then parsed as JSON, whatever the request id.
 			bool hasCompleteListener = !(OnHttpRequest == null);
 			if (hasCompleteListener) {
 				OnHttpRequest (id, www);
 			}
 			Debug.Log ("Result : " + www.text);
-			JsonData getData = JsonMapper.ToObject(www.text);
+			JsonData getData = string.IsNullOrEmpty(www.error) ? JsonMapper.ToObject(www.text) : null;
 
-			if (id == 0) {
+			if (id == 0 && getData != null && getData.ContainsKey("result")) {
 				
-				// "ok" stores 1 and "fail" stores 0. Any other result leaves the stored
-				// registration value as it was.
+				// "ok" stores 1 and "fail" stores 0. Any other result, a failed request or an
+				// answer without a result leaves the stored registration value as it was.
 				if (getData ["result"].ToString ().CompareTo ("ok") == 0) {
 					PlayerPrefs.SetInt(Pref.Joystick_Register,1);
 				}else if (getData ["result"].ToString ().CompareTo ("fail") == 0) {
@@ -297,6 +299,7 @@ namespace IxdaLix
 				}
 
 			}
+			www.Dispose();
 		}
     }
 }

@@ -68,16 +68,16 @@ namespace IxdaLix
 					increasespeed += accel;
 				}
 				setX = -m_stickBallMoving;
-				// The edge test uses the speed from before this frame's increase. A step that
-				// passes the test then moves by the larger speed.
+				// The speed is raised before the edge test, so the step that passes the test is
+				// the step taken.
+				// The cap is checked before adding. Speed can therefore pass 7 by one step,
+				// for example 6.5 + 1 = 7.5, and then stays there while the push is held.
+				if(movespeed < maxspeed)
+				{
+					movespeed += increasespeed;
+				}
 				float clampx = chs.touchpos.x - movespeed;
 				if (0 < clampx){
-					// The cap is checked before adding. Speed can therefore pass 7 by one step,
-					// for example 6.5 + 1 = 7.5, and then stays there while the push is held.
-					if(movespeed < maxspeed)
-					{
-						movespeed += increasespeed;
-					}
 					chs.touchpos.x -= movespeed;
 					chs.tempFirePos.x -= movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
@@ -94,13 +94,13 @@ namespace IxdaLix
 				}
 
 				setX = m_stickBallMoving;
+				if(movespeed < maxspeed)
+				{
+					movespeed += increasespeed;
+				}
 				float clampx = chs.touchpos.x + movespeed;
 				if (screenwidth > clampx)
 				{
-					if(movespeed < maxspeed)
-					{
-						movespeed += increasespeed;
-					}
 					chs.touchpos.x += movespeed;
 					chs.tempFirePos.x += movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
@@ -114,12 +114,12 @@ namespace IxdaLix
 					increasespeed += accel;
 				}
 				setY = -m_stickBallMoving;
+				if(movespeed < maxspeed)
+				{
+					movespeed += increasespeed;
+				}
 				float clampy = chs.touchpos.y - movespeed;
 				if (0 < clampy){
-					if(movespeed < maxspeed)
-					{
-						movespeed += increasespeed;
-					}
 					chs.touchpos.y -= movespeed;
 					chs.tempFirePos.y -= movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
@@ -133,12 +133,12 @@ namespace IxdaLix
 					increasespeed += accel;
 				}
 				setY = m_stickBallMoving;
+				if(movespeed < maxspeed)
+				{
+					movespeed += increasespeed;
+				}
 				float clampy = chs.touchpos.y + movespeed;
 				if (screenheight > clampy){
-					if(movespeed < maxspeed)
-					{
-						movespeed += increasespeed;
-					}
 					chs.touchpos.y += movespeed;
 					chs.tempFirePos.y += movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));

@@ -152,6 +152,11 @@ public class MotionTests : GameTest
 		g.OnClickConnect();
 		Host.Frame();
 		Assert.Equal("MotionID", Scene());
+		// A later load, once the guide scene has gone, leaves the guide's prompt alone.
+		Host.DeviceModel = "Stand-in Device";
+		g.m_motionSdk.LoadSdk(MotionSdkLib.SDKTYPE_SYRIRA);
+		Assert.True(Host.RunUntil(MotionSdkLoader.IsScuccess, 5));
+		Assert.False(g.m_btnConnect.activeSelf || g.text1.activeSelf);
 	}
 
 	[Fact]
@@ -162,9 +167,8 @@ public class MotionTests : GameTest
 		Host.Reachability = NetworkReachability.NotReachable;
 		var g = Guide();
 		Assert.Equal("No internet connection.", g.m_status.text);
-		// The offline registration check fails on its empty answer (logged only, the stored value stays).
-		Assert.IsType<System.Collections.Generic.KeyNotFoundException>(Assert.Single(Host.Errors));
-		Host.Errors.Clear();
+		// The offline registration check fails without an answer; it throws nothing and the stored value stays.
+		Assert.Empty(Host.Errors);
 		Assert.True(g.m_imageNetwork.activeSelf && g.internet_retry_bt.activeSelf);
 		Assert.False(g.m_btnConnect.activeSelf);
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -287,6 +291,12 @@ public class MotionTests : GameTest
 		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		m.retry_bt();
 		Assert.False(m.obj_ConnectInternet.activeSelf);
+		// A request that fails although the phone is online shows the internet panel too.
+		Host.HostMap.Remove("www.device-api.example");
+		m.inputid_inputfield.text = "AB12CD34";
+		m.enter_in_inputId();
+		Host.Frames(2);
+		Assert.True(m.obj_ConnectInternet.activeSelf);
 	}
 
 	[Fact]
@@ -435,8 +445,17 @@ public class MotionTests : GameTest
 		Host.SetAxis("Horizontal", -1f);
 		Host.Frame();
 		Assert.Equal(new Vector3(340f, 360f, 0f), g.m_pointView.transform.position);
+		// The loader outlives the screen, as the guide keeps it; a later load reaches only the screen that is open.
+		UnityEngine.Object.DontDestroyOnLoad(loader);
+		GameManager next = null;
+		Host.BuildScene = n => { next = Make<GameManager>("GameManager"); Wire(next); };
 		g.OnClickChangeScene1();
 		Host.Frame();
 		Assert.Equal("Main", Scene());
+		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Host.DeviceModel = "Stand-in Device";
+		next.OnClickTypeSyriRa();
+		Assert.True(Host.RunUntil(() => next.m_status1.text == "Sdk Load Success", 5));
+		Assert.Equal("No internet connection", g.m_status1.text);
 	}
 }
