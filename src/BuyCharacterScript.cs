@@ -67,8 +67,8 @@ public class BuyCharacterScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The price is worked out again every frame because the selected character can change while
-	/// this button is shown.
+	/// The price and name are worked out again every frame because the selected character can
+	/// change while this button is shown.
 	/// </summary>
 	void LateUpdate () 
 	{
@@ -76,15 +76,19 @@ public class BuyCharacterScript : MonoBehaviour
 		{
 		case 1:
 			moneyNeed = 3000;
+			charName = "SWAT";
 			break;
 		case 2:
 			moneyNeed = 5000;
+			charName = "SAS";
 			break;
 		case 3:
 			moneyNeed = 8000;
+			charName = "SEAL";
 			break;
 		case 4:
 			moneyNeed = 10000;
+			charName = "GHOST";
 			break;
 		}
 		// Only 10000 gets a separator here; the other prices have four digits.

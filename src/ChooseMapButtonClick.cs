@@ -21,7 +21,7 @@ public class ChooseMapButtonClick : MonoBehaviour {
 		if(nameLabel == null) {
 			return;
 		}
-		nameLabel.Text = LabelDescription.mapText[mapIndex];
+		nameLabel.Text = LabelDescription.mapText[UserProfile.lockMission];
 		slide.selectedIndex = UserProfile.lockMission;
 		
 	}

@@ -347,6 +347,9 @@ public class CrosshairScript : MonoBehaviour {
 												} else if(parentHit.tag != "Player") {
 													Instantiate(bulletImpact, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 												}
+											} else {
+												// A miss aims the laser beam at the far end of the ray.
+												hit.point = ray.origin + ray.direction * mainCam.farClipPlane;
 											}
 											// Recoil widens the crosshair gap, which then eases
 											// back to 4 while isFired is set.
@@ -553,9 +556,10 @@ public class CrosshairScript : MonoBehaviour {
 
 	void OnApplicationPause(bool pauseStatus) {
 	    System.GC.Collect();
-		// Mirrors the Escape handling when the app is sent to the background. Resuming does not
-		// unpause, because only a true pauseStatus is handled.
-		if(pauseStatus && GameObject.Find("Loading") == null && !gameOverPanel.activeInHierarchy && bombPanel && !bombPanel.activeInHierarchy) {
+		// Mirrors the Escape handling when the app is sent to the background, except that a game
+		// already paused stays paused. Resuming does not unpause, because only a true pauseStatus
+		// is handled.
+		if(pauseStatus && GameObject.Find("Loading") == null && !gameOverPanel.activeInHierarchy && bombPanel && !bombPanel.activeInHierarchy && !pausePanel.activeInHierarchy) {
 			if(!optionPanel.activeInHierarchy) {
 				pausePanel.SetActive(!pausePanel.activeInHierarchy);
 				Time.timeScale = pausePanel.activeInHierarchy ? 0 : 1;
@@ -593,6 +597,7 @@ public class CrosshairScript : MonoBehaviour {
 	/// nothing.
 	/// </summary>
 	IEnumerator CreateBomb(Vector2 target) {
+		RaycastHit hit;
 		anim.SetBool("Shoot", false);
 		anim.SetBool("IsHE", true);
 		yield return new WaitForSeconds(0.4f);

@@ -69,6 +69,9 @@ public class HegrenScript : MonoBehaviour {
                     // its position and rotation; otherwise it becomes a ragdoll.
                     if (anim.GetComponent<Animator>().GetInteger("MoveType") == 5 && !anim.GetComponent<Animator>().GetBool("ShootArea"))
                     {
+                        // Destroy waits for the end of the frame, so the animator is disabled as in
+                        // the ragdoll branch below, and later colliders of this character are skipped.
+                        anim.GetComponent<Animator>().enabled = false;
                         anim.transform.Find("Du(Clone)").parent = null;
                         if (deadBody)
                             Instantiate(deadBody, anim.transform.position, anim.transform.rotation);

@@ -49,11 +49,8 @@ public class MolotovScript : MonoBehaviour
         {
             return;
         }
-        // if timer > 1
-        timerHitDame += Time.deltaTime;
-
-        // The timer is shared by every collider staying in the trigger, so three colliders inside
-        // add three steps' worth each physics step and reach 1 in about a third of a second.
+        // Update runs the timer once per frame, however many colliders stay in the trigger. A tick
+        // waits for the first enemy it reaches.
         if (timerHitDame >= 1)
         {
             GameObject theHit = hit.gameObject;
@@ -72,6 +69,7 @@ public class MolotovScript : MonoBehaviour
                 // check spawn dog
                 if (spawndog != null && spawndog.GetComponent<Animator>().enabled)
                 {
+                    timerHitDame = 0;
                     // An enemy whose Animator is already off, as the death branch below leaves it,
                     // is skipped, so it cannot be killed twice.
                     enemyInfo = spawndog.GetComponent<EnemyInfo>();
@@ -130,9 +128,6 @@ public class MolotovScript : MonoBehaviour
                     player.GetComponent<PlayerInfo>().KilledBom++;
                 }
             }
-            // Reached on every tick except one that damages an enemy without killing it, which
-            // returns before this line.
-            timerHitDame = 0;
         }
 
 
@@ -140,6 +135,10 @@ public class MolotovScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (isBumzzz)
+        {
+            timerHitDame += Time.deltaTime;
+        }
         timerDestruct += Time.deltaTime;
         // Counts scaled time from Start whether or not the bomb has burst, so time spent paused
         // does not count.

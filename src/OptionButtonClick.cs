@@ -34,14 +34,9 @@ public class OptionButtonClick : MonoBehaviour
             GameSetting.vibrate = ButtonTextChange.isVibrate ? 1 : 0;
             GameSetting.isEnglish = Language.isEnglish ? 1 : 0;
             GameSetting.SaveAll();
-            // In the Options scene both this check and the one below apply. A fade to ChooseMap is
-            // requested first, then a direct load of UserProfile.beforescene when it is ChooseMap,
-            // WeaponShop or Achievement.
-            if (Application.loadedLevelName == "Options")
-            {
-                AutoFade.LoadLevel("ChooseMap");
-            }
-            else
+            // In the Options scene the block below loads UserProfile.beforescene when it is
+            // ChooseMap, WeaponShop or Achievement, and fades to ChooseMap otherwise.
+            if (Application.loadedLevelName != "Options")
             {
                 pausePanel.SetActive(true);
                 optionPanel.SetActive(false);
@@ -64,6 +59,10 @@ public class OptionButtonClick : MonoBehaviour
                 else if (UserProfile.beforescene.Equals("Achievement"))
                 {
                     Application.LoadLevel("Achievement");
+                }
+                else
+                {
+                    AutoFade.LoadLevel("ChooseMap");
                 }
 
             }

@@ -19,9 +19,8 @@ public class ShakeCamera : MonoBehaviour {
 	
 	void Update () {
 		if (shake > 0) {
-			// originalPos is a local position but is assigned to the world position, so the two
-			// coincide only for a root object.
-			transform.position =  originalPos + Random.insideUnitSphere * shakeAmount;
+			// originalPos is a local position, so the shake follows a moving parent.
+			transform.localPosition =  originalPos + Random.insideUnitSphere * shakeAmount;
 			// Amplitude decays toward 0 while the shake lasts and returns to 1 once the shake
 			// ends.
 			shakeAmount = Mathf.Lerp(shakeAmount,0, 5 * Time.deltaTime);
@@ -29,7 +28,7 @@ public class ShakeCamera : MonoBehaviour {
 		} else {
 			shake = 0f;
 			shakeAmount = 1.0f;
-			transform.position = originalPos;
+			transform.localPosition = originalPos;
 		}
 	}
 }

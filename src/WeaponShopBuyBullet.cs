@@ -311,8 +311,7 @@ public class WeaponShopBuyBullet : MonoBehaviour
 						}
 					 }else if(control.name =="Button Bullet MP5")
 					 {
-						// MP5 and GLOCK18 skip the ownership check, and their failure panel sets
-						// no text, so lblError keeps whatever message it showed last.
+						// MP5 and GLOCK18 skip the ownership check.
 						bulletMoney = 100;
 						if(UserProfile.coin>=bulletMoney)
 						{
@@ -320,6 +319,12 @@ public class WeaponShopBuyBullet : MonoBehaviour
 							UserProfile.playerPrigunAmmoSec[7]+=30;
 						}else{
 							panelError.SetActive(true);
+							if(Language.isEnglish)
+							{
+								lblError.Text = "YOU DON'T HAVE ENOUGH MONEY.";
+							}else{
+								lblError.Text = "BẠN KHÔNG CÓ ĐỦ TIỀN.";
+							}
 						}
 					 }else if(control.name =="Button Bullet DESERTEAGLE")
 					 {
@@ -384,6 +389,12 @@ public class WeaponShopBuyBullet : MonoBehaviour
 							UserProfile.playerSubgunAmmoSec[2]+=18;
 						}else{
 							panelError.SetActive(true);
+							if(Language.isEnglish)
+							{
+								lblError.Text = "YOU DON'T HAVE ENOUGH MONEY.";
+							}else{
+								lblError.Text = "BẠN KHÔNG CÓ ĐỦ TIỀN.";
+							}
 						}
 					 }else if(control.name =="Button Bullet COLTA ANACONDA")
 					 {

@@ -254,6 +254,8 @@ public class LevelEndTests : LevelTest
 		paused(true);
 		Host.ApplicationPause(false);
 		paused(true);
+		Host.ApplicationPause(true);
+		paused(true);
 		Click(L.UI, "Button Exit");
 		Host.Frame();
 		Assert.Equal("ChooseMap", SceneManager.GetActiveScene().name);
@@ -413,6 +415,10 @@ public class LevelEndTests : LevelTest
 			l.Cross.gunTrash.AddComponent<GunTrashDynamic>();
 			flash = l.LeftHand.GetChild(UserProfile.currentPrigun).Find("MuzzleFlash").gameObject;
 			flash.AddComponent<MuzzleFlashAnimate>();
+			// The camera sits on a raised rig, at the same place in the world.
+			var rig = Make("Camera Rig");
+			rig.transform.position = new Vector3(0, 1, 0);
+			l.MainCam.transform.parent = rig.transform;
 			l.MainCam.gameObject.AddComponent<ShakeCamera>();
 			fps = l.MainCam.gameObject.AddComponent<HUDFPS>();
 			l.MainCam.gameObject.AddComponent<ColorCorrectionCurves>();

@@ -168,6 +168,26 @@ public class LevelTests : LevelTest
 		Assert.False(L.Enemy.GetComponent<Animator>().enabled);
 		Assert.Equal(1, L.Info.KilledBom);
 		Assert.Equal(100, L.Info.HP);
+
+		// A strafing enemy whose ragdoll has two bodies in the blast is replaced and counted once.
+		L = BuildLevel(extra: l =>
+		{
+			l.Spawner.moveType = new[] { 5 };
+			l.Spawner.du = Host.Prefab("Du");
+			l.Zone.transform.position = new Vector3(3, 0, 14);
+			l.Spawner.waypoints = new[] { Waypoint(new Vector3(3, 0, 15), true) };
+			l.EnemyPrefab.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Co").gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		});
+		Host.Frame();
+		var enemy = L.Enemy;
+		var du = enemy.transform.Find("Du(Clone)");
+		L.Aim(new Vector3(3, 0.05f, 14.7f));
+		L.Tap(BomZone);
+		Assert.True(Host.RunUntil(() => L.Info.KilledBom > 0, 200));
+		Host.Frame();
+		Assert.Equal(1, L.Info.KilledBom);
+		Assert.True(enemy == null);
+		Assert.True(du != null && du.parent == null);
 	}
 
 	[Fact]
@@ -416,7 +436,7 @@ public class LevelTests : LevelTest
 		Assert.Equal(1f, GameObject.Find("Directional light").GetComponent<Light>().intensity);
 
 		UserProfile.currentSpecialWeapon = 2; UserProfile.playerSpecialWeapons[2] = 1;
-		L = BuildLevel(extra: l => l.EnemyPrefab.GetComponent<EnemyInfo>().HP = 2);
+		L = BuildLevel(extra: l => l.EnemyPrefab.GetComponent<EnemyInfo>().HP = 4);
 		Host.Frame();
 		L.Aim(Feet);
 		L.Tap(BomZone);
@@ -425,7 +445,13 @@ public class LevelTests : LevelTest
 		Assert.True(Host.RunUntil(() => molotov.GetChild(1).gameObject.activeSelf, 200));
 		Assert.False(molotov.GetChild(0).gameObject.activeSelf);
 		Assert.True(molotov.GetChild(2).gameObject.activeSelf);
+		// Each of the colliders in the fire has its own trigger message; the enemy still burns 2 HP a second.
+		float burst = Time.time;
+		var info = L.Enemy.GetComponent<EnemyInfo>();
+		Assert.True(Host.RunUntil(() => info.HP < 4, 100));
+		Assert.InRange(Time.time - burst, 0.95f, 1.05f);
 		Assert.True(Host.RunUntil(() => L.Info.KilledBom == 1, 500));
+		Assert.InRange(Time.time - burst, 1.95f, 2.05f);
 		Assert.False(L.Enemy.GetComponent<Animator>().enabled);
 		Assert.True(Host.RunUntil(() => molotov == null, 600));
 	}

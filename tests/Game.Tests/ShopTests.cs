@@ -243,6 +243,8 @@ public class ShopTests : GameTest
 		Click(lang.gameObject, "Button VietNam");
 		Click(vib.gameObject, "Button Next");
 		Click(opt.gameObject, "Button Done");
+		// Only the opening scene is loaded; no fade to ChooseMap starts beside it.
+		Assert.Null(Object.FindObjectOfType<AutoFade>());
 		Assert.Equal(0.25f, cam.volume);
 		Host.Frames(60);
 		Assert.Equal("WeaponShop", SceneManager.GetActiveScene().name);
