@@ -21,7 +21,7 @@ public class Bomb : MonoBehaviour {
 		for (int i = 0; i < 6; i++) {
 			// Appends to the code rather than replacing it, so randomString has to be emptied
 			// before each enable (ActiveBomb does this); otherwise the code grows past six digits.
-			randomString += UnityEngine.Random.Range (0, 10);
+			randomString += Random.Range (0, 10);
 		}
 		randomLabel.Text = randomString;
 		countDown.Text = "TIME TO DEATH: "+ timeCountdown;

@@ -18,7 +18,7 @@ public class CreateHostage : MonoBehaviour
         // once HP is exactly 0.
         if (transform.childCount > 0 || playerInfo.HP == 0)
             return;
-        timer += Time.deltaTime; ;
+        timer += Time.deltaTime;
         if (timer >= timeCreate)
         {
             GameObject hostageTmp = (GameObject)Instantiate(hostage, transform.position, transform.rotation);
@@ -28,7 +28,7 @@ public class CreateHostage : MonoBehaviour
             timer = 0f;
             // The int overload of Random.Range excludes the maximum, so the next delay is 8 to 19
             // whole seconds.
-            timeCreate = UnityEngine.Random.Range(8, 20);
+            timeCreate = Random.Range(8, 20);
         }
 
     }

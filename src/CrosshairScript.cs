@@ -200,14 +200,14 @@ public class CrosshairScript : MonoBehaviour {
 											// position, so the fire button can sit anywhere.
 											Ray ray = mainCam.ScreenPointToRay(new Vector3(touchpos.x, touchpos.y, 0));
 											if(Physics.Raycast(ray.origin, ray.direction, out hit, mainCam.farClipPlane)) {
-												GameObject parentHit = hit.collider.gameObject;
+												GameObject hitObject = hit.collider.gameObject;
 												// Hit targets are found by root name, tag and clone
 												// name. Renaming prefabs or their "Spawn" child
 												// breaks hit detection without an error.
-												if(parentHit.transform.root.name.Contains("Zone")) {
-													if(parentHit.transform.root.Find("Spawn").childCount > 0) {
-														if(parentHit.transform.root.Find("Spawn").GetChild(0).tag == "Enemy") {
-															GameObject enemy = parentHit.transform.root.Find("Spawn").GetChild(0).gameObject;
+												if(hitObject.transform.root.name.Contains("Zone")) {
+													if(hitObject.transform.root.Find("Spawn").childCount > 0) {
+														if(hitObject.transform.root.Find("Spawn").GetChild(0).tag == "Enemy") {
+															GameObject enemy = hitObject.transform.root.Find("Spawn").GetChild(0).gameObject;
 															Instantiate(blood, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 															if(enemy.GetComponent<Animator>().enabled) {
 																EnemyInfo enemyScript = enemy.GetComponent<EnemyInfo>();
@@ -215,7 +215,7 @@ public class CrosshairScript : MonoBehaviour {
 																// headshot and uses headShotDame. A headshot kill
 																// adds to HeadShot and the pistol headshot statistic
 																// before the shared kill handling below.
-																if(parentHit.name == "Xg.Co") {
+																if(hitObject.name == "Xg.Co") {
 																	enemyScript.HP -= gunInfo.headShotDame;
 																	if(enemyScript.HP <= 0) {
 																		playerInfo.HeadShot++;
@@ -270,7 +270,7 @@ public class CrosshairScript : MonoBehaviour {
 																			// holds a gun; the null check above does not guard
 																			// this line.
 																			enemy.GetComponent<DestroyTimer>().gun = Du;
-																			Du.parent = null;;
+																			Du.parent = null;
 																		}
 																	}
 																	playerInfo.KilledGun++;
@@ -296,55 +296,55 @@ public class CrosshairScript : MonoBehaviour {
 															}
 														}
 													}	
-												} else if(parentHit.tag == "HE") {
-													parentHit.GetComponent<HegrenScript>().HEBumzzz();
-												} else if(parentHit.transform.root.name == "Dead Body(Clone)") {
+												} else if(hitObject.tag == "HE") {
+													hitObject.GetComponent<HegrenScript>().HEBumzzz();
+												} else if(hitObject.transform.root.name == "Dead Body(Clone)") {
 													Instantiate(blood, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
-												} else if(parentHit.transform.root.name == "Spawn Hostage") {
-													if(parentHit.transform.root.Find("Spawn").GetChild(0).tag == "Hostage") {			
+												} else if(hitObject.transform.root.name == "Spawn Hostage") {
+													if(hitObject.transform.root.Find("Spawn").GetChild(0).tag == "Hostage") {			
 														Instantiate(blood, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
-														GameObject Enemy = parentHit.transform.root.Find("Spawn").GetChild(0).gameObject;
-														if(Enemy.GetComponent<Animator>().enabled) {
-															Enemy.GetComponent<Animator>().enabled = false;
-															Enemy.GetComponent<DestroyTimer>().enabled = true;
-															Transform EnemyGun = Enemy.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai T/Xg.Canh Tay1 T/Xg.Canh Tay2 T/Xg.Co Tay T/Xg.Ngon Tay T");
-															if(EnemyGun.childCount > 0) {
-																Transform Du = EnemyGun.GetChild(0);
+														GameObject hostage = hitObject.transform.root.Find("Spawn").GetChild(0).gameObject;
+														if(hostage.GetComponent<Animator>().enabled) {
+															hostage.GetComponent<Animator>().enabled = false;
+															hostage.GetComponent<DestroyTimer>().enabled = true;
+															Transform hostageGun = hostage.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai T/Xg.Canh Tay1 T/Xg.Canh Tay2 T/Xg.Co Tay T/Xg.Ngon Tay T");
+															if(hostageGun.childCount > 0) {
+																Transform Du = hostageGun.GetChild(0);
 																if(!Du.gameObject.GetComponent<Rigidbody>()) {
 																	Du.gameObject.AddComponent<Rigidbody>();
 																}
-																Du.parent = null;;
-																Enemy.GetComponent<DestroyTimer>().gun = Du;
+																Du.parent = null;
+																hostage.GetComponent<DestroyTimer>().gun = Du;
 															}
 															playerInfo.KillHostage++;
 														}
 													}
-												} else if(parentHit.name == "CHIM(Clone)") {
+												} else if(hitObject.name == "CHIM(Clone)") {
 													int ranElem = Random.Range(0, elements.Length);
 													GameObject newElem = elements[ranElem];
-													Instantiate(newElem, parentHit.transform.position, newElem.transform.rotation);
-													Destroy(parentHit);
-												} else if(parentHit.name == "Heart(Clone)") {
-													Destroy(parentHit);
+													Instantiate(newElem, hitObject.transform.position, newElem.transform.rotation);
+													Destroy(hitObject);
+												} else if(hitObject.name == "Heart(Clone)") {
+													Destroy(hitObject);
 													playerInfo.HP += 15;
-												} else if(parentHit.name == "Ammo(Clone)") {
-													Destroy(parentHit);
+												} else if(hitObject.name == "Ammo(Clone)") {
+													Destroy(hitObject);
 													UserProfile.playerPrigunAmmoSec[UserProfile.currentPrigun] += 30;
-												} else if(parentHit.name == "SandClock(Clone)") {
-													Destroy(parentHit);
+												} else if(hitObject.name == "SandClock(Clone)") {
+													Destroy(hitObject);
 													// Slow motion is detected later by an exact compare
 													// against 0.5, and Update resets it after 3.5 s of
 													// scaled time.
 													Time.timeScale = 0.5f;
-												} else if(parentHit.name == "Telephony(Clone)") {
-													Destroy(parentHit);
+												} else if(hitObject.name == "Telephony(Clone)") {
+													Destroy(hitObject);
 													if(callTeam && !callTeam.haveTeam) {
 														callTeam.CreateTeam();
 													}
-												} else if(parentHit.tag == "Bia") {
+												} else if(hitObject.tag == "Bia") {
 													playerInfo.KilledGun++;
-													Destroy(parentHit);
-												} else if(parentHit.tag != "Player") {
+													Destroy(hitObject);
+												} else if(hitObject.tag != "Player") {
 													Instantiate(bulletImpact, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 												}
 											} else {
@@ -597,7 +597,7 @@ public class CrosshairScript : MonoBehaviour {
 	/// nothing.
 	/// </summary>
 	IEnumerator CreateBomb(Vector2 target) {
-		RaycastHit hit;
+		RaycastHit throwHit;
 		anim.SetBool("Shoot", false);
 		anim.SetBool("IsHE", true);
 		yield return new WaitForSeconds(0.4f);
@@ -605,11 +605,10 @@ public class CrosshairScript : MonoBehaviour {
 		Vector3 pos = player.transform.position;
 		pos.x += 0.6f;
 		pos.y += 1.5f;
-		// Subtracting -0.5 adds 0.5 to z.
-		pos.z -= -0.5f;
+		pos.z += 0.5f;
 		
-		if(Physics.Raycast(mainCam.ScreenPointToRay(target), out hit, mainCam.farClipPlane)) {
-			Vector3 targetPos = hit.point; 
+		if(Physics.Raycast(mainCam.ScreenPointToRay(target), out throwHit, mainCam.farClipPlane)) {
+			Vector3 targetPos = throwHit.point; 
 			// Clamps the landing point to at least 3.2 units ahead of the player on z, so a
 			// grenade aimed at the player's feet still lands in front.
 			if(targetPos.z < player.transform.position.z + 3.2f) {

@@ -16,17 +16,16 @@ public class DestroyTimer : MonoBehaviour
 	private void Update()
 	{
 		// This counts down once the Animator is missing or disabled, as EnemyInfo does on death.
-		if (!(anim != null) || !anim.enabled)
+		if (anim == null || !anim.enabled)
 		{
 			timeOut += Time.deltaTime;
 			if (timeOut >= 5f)
 			{
-				// Destroy takes effect at frame end, so Update can run again this frame. The gun
-				// is removed together with the body.
-				UnityEngine.Object.Destroy(base.gameObject);
+				// The gun is removed together with the body.
+				Destroy(gameObject);
 				if (gun != null)
 				{
-					UnityEngine.Object.Destroy(gun.gameObject);
+					Destroy(gun.gameObject);
 				}
 			}
 		}

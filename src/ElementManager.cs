@@ -6,31 +6,31 @@ public class ElementManager : MonoBehaviour
 
 	private int count;
 
-	private float timer;
+	private float spawnDelay;
 
-	private float tmpTimer;
+	private float timer;
 
 	private void Start()
 	{
-		tmpTimer = 0f;
+		timer = 0f;
 		// This spawns 2 to 4 birds, since the int upper bound is excluded.
-		count = UnityEngine.Random.Range(2, 5);
-		timer = UnityEngine.Random.Range(9f, 15f);
+		count = Random.Range(2, 5);
+		spawnDelay = Random.Range(9f, 15f);
 	}
 
 	private void Update()
 	{
 		// Only one bird exists at a time. No birds spawn while a bomb code is active.
-		if (!(GameObject.Find("CHIM(Clone)") != null) && !(Bomb.randomString != string.Empty))
+		if (GameObject.Find("CHIM(Clone)") == null && Bomb.randomString == string.Empty)
 		{
-			tmpTimer += Time.deltaTime;
+			timer += Time.deltaTime;
 			// The timer keeps counting only while no bird is present, so each gap is at least 9 to
 			// 15 seconds after the previous bird is gone.
-			if (tmpTimer >= timer && count > 0)
+			if (timer >= spawnDelay && count > 0)
 			{
-				UnityEngine.Object.Instantiate(bird, base.transform.position, base.transform.rotation);
+				Instantiate(bird, transform.position, transform.rotation);
 				count--;
-				tmpTimer = 0f;
+				timer = 0f;
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class EnemyInfo : MonoBehaviour
 			// frame until the object is destroyed.
 			GetComponent<Animator>().enabled = false;
 			GetComponent<SeekSteer>().enabled = false;
-			base.gameObject.AddComponent<DestroyTimer>();
+			gameObject.AddComponent<DestroyTimer>();
 		}
 	}
 }

@@ -4,16 +4,16 @@ public class FlashScript : MonoBehaviour
 {
 	private Light directionLight;
 
-	private float tmpTime;
+	private float elapsed;
 
 	private float originalIntensity;
 
 	/// <summary>
 	/// This is the delay in seconds from the throw to the flash.
 	/// </summary>
-	private float timeToKill = 2.5f;
+	private float flashDelay = 2.5f;
 
-	private bool flag;
+	private bool hasFlashed;
 
 	private GameObject[] enemies;
 
@@ -25,29 +25,28 @@ public class FlashScript : MonoBehaviour
 
 	private void Update()
 	{
-		if (!(directionLight == null))
+		if (directionLight != null)
 		{
-			if (!flag)
+			if (!hasFlashed)
 			{
-				tmpTime += Time.deltaTime;
+				elapsed += Time.deltaTime;
 			}
-			// flag makes the flash and the blinding happen only once.
-			if (tmpTime >= timeToKill && !flag)
+			// hasFlashed makes the flash and the blinding happen only once.
+			if (elapsed >= flashDelay && !hasFlashed)
 			{
 				directionLight.enabled = true;
 				directionLight.intensity = 8f;
-				flag = true;
+				hasFlashed = true;
 				enemies = GameObject.FindGameObjectsWithTag("Enemy");
-				GameObject[] array = enemies;
-				foreach (GameObject gameObject in array)
+				foreach (GameObject enemy in enemies)
 				{
-					gameObject.GetComponent<Animator>().SetBool("BiMu", true);
+					enemy.GetComponent<Animator>().SetBool("BiMu", true);
 				}
 			}
 			// The light eases from 8 back toward the original intensity at a frame-rate-scaled
 			// rate of 10 per second.
 			directionLight.intensity = Mathf.Lerp(directionLight.intensity, originalIntensity, 10f * Time.deltaTime);
-			if (directionLight.intensity - originalIntensity <= 0.01f && flag)
+			if (directionLight.intensity - originalIntensity <= 0.01f && hasFlashed)
 			{
 				directionLight.intensity = originalIntensity;
 				// The Habor level runs with its directional light off, so it is switched back off
@@ -56,16 +55,15 @@ public class FlashScript : MonoBehaviour
 				{
 					directionLight.enabled = false;
 				}
-				GameObject[] array2 = enemies;
-				foreach (GameObject gameObject2 in array2)
+				foreach (GameObject enemy in enemies)
 				{
 					// Enemies may have been destroyed during the flash.
-					if ((bool)gameObject2)
+					if (enemy)
 					{
-						gameObject2.GetComponent<Animator>().SetBool("BiMu", false);
+						enemy.GetComponent<Animator>().SetBool("BiMu", false);
 					}
 				}
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -56,73 +56,73 @@ public class HegrenScript : MonoBehaviour {
             }
             if (col && col.GetComponent<Rigidbody>())
             {
-                GameObject anim = null;
+                GameObject character = null;
                 // Only colliders whose root name contains Zone, or is Spawn Hostage, lead to a
                 // character: the first child of that root's Spawn object.
                 if (col.transform.root.name.Contains("Zone") || col.transform.root.name == "Spawn Hostage")
                 {
-                    anim = obj.transform.root.Find("Spawn").GetChild(0).gameObject;
+                    character = obj.transform.root.Find("Spawn").GetChild(0).gameObject;
                 }
-                if (anim != null && anim.GetComponent<Animator>().enabled)
+                if (character != null && character.GetComponent<Animator>().enabled)
                 {
                     // In this state the animated character is replaced by the deadBody prefab at
                     // its position and rotation; otherwise it becomes a ragdoll.
-                    if (anim.GetComponent<Animator>().GetInteger("MoveType") == 5 && !anim.GetComponent<Animator>().GetBool("ShootArea"))
+                    if (character.GetComponent<Animator>().GetInteger("MoveType") == 5 && !character.GetComponent<Animator>().GetBool("ShootArea"))
                     {
                         // Destroy waits for the end of the frame, so the animator is disabled as in
                         // the ragdoll branch below, and later colliders of this character are skipped.
-                        anim.GetComponent<Animator>().enabled = false;
-                        anim.transform.Find("Du(Clone)").parent = null;
+                        character.GetComponent<Animator>().enabled = false;
+                        character.transform.Find("Du(Clone)").parent = null;
                         if (deadBody)
-                            Instantiate(deadBody, anim.transform.position, anim.transform.rotation);
-                        Destroy(anim);
+                            Instantiate(deadBody, character.transform.position, character.transform.rotation);
+                        Destroy(character);
                     }
                     else
                     {
                         // Disabling the animator makes later colliders of the same character fail
                         // the enabled check above, so each ragdolled character is counted only
                         // once.
-                        anim.GetComponent<Animator>().enabled = false;
+                        character.GetComponent<Animator>().enabled = false;
 
-                        if (anim.GetComponent<SeekSteer>() != null)
+                        if (character.GetComponent<SeekSteer>() != null)
                         {
-                            Transform[] points = anim.GetComponent<SeekSteer>().waypoints;
+                            Transform[] points = character.GetComponent<SeekSteer>().waypoints;
                             // Resets the ShootArea on the last waypoint of this character's path.
                             points[points.Length - 1].gameObject.GetComponent<ShootArea>().ResetTime();
                         }
 
-                        if (anim.GetComponent<HostageSeekSteer>() != null)
+                        if (character.GetComponent<HostageSeekSteer>() != null)
                         {
-                            anim.GetComponent<HostageSeekSteer>().enabled = false;
+                            character.GetComponent<HostageSeekSteer>().enabled = false;
                         }
 
-                        if (anim.GetComponent<DestroyTimer>() != null)
+                        if (character.GetComponent<DestroyTimer>() != null)
                         {
-                            anim.GetComponent<DestroyTimer>().enabled = true;
+                            character.GetComponent<DestroyTimer>().enabled = true;
                         }
                         // Hostages hold their item in the T-side hand chain, and other characters
                         // in the P-side chain.
-                        Transform a = null;
+                        Transform tay = null;
                         if (col.transform.root.name == "Spawn Hostage")
                         {
-                            a = anim.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai T/Xg.Canh Tay1 T/Xg.Canh Tay2 T/Xg.Co Tay T/Xg.Ngon Tay T");
+                            tay = character.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai T/Xg.Canh Tay1 T/Xg.Canh Tay2 T/Xg.Co Tay T/Xg.Ngon Tay T");
                         }
                         else
                         {
-                            a = anim.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
+                            tay = character.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
                         }
                         // A held gun gets a rigidbody if it lacks one and is detached so it falls
                         // free, and DestroyTimer is given a reference to it.
-                        if (a.childCount > 0)
+                        if (tay.childCount > 0)
                         {
-                            Transform gun = a.GetChild(0);
+                            Transform gun = tay.GetChild(0);
                             if (!gun.gameObject.GetComponent<Rigidbody>())
                             {
                                 gun.gameObject.AddComponent<Rigidbody>();
                             }
 
                             gun.parent = null;
-                            anim.GetComponent<DestroyTimer>().gun = gun;
+                            character.GetComponent<DestroyTimer>().gun = gun;
                         }
                     }
                         
@@ -143,9 +143,9 @@ public class HegrenScript : MonoBehaviour {
                 col.GetComponent<Rigidbody>().AddExplosionForce(power, transform.position, radius, 6);
             }
         }
-        Vector3 temp = transform.position;
-        temp.y += 1.7f;
-        Instantiate(effect, temp, cameraMain.rotation);
+        Vector3 effectPos = transform.position;
+        effectPos.y += 1.7f;
+        Instantiate(effect, effectPos, cameraMain.rotation);
         // For example, three enemies caught in one blast give count 3 and one kill_3_ByOneHe
         // increment.
         if (count >= 3)

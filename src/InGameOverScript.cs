@@ -52,8 +52,8 @@ public class InGameOverScript : MonoBehaviour {
 			
 			if(PlayerInfo.isWon){
 				
-				// The star and tick objects are only switched on here, never off, so they must
-				// start inactive in the scene.
+				// The stars and the first tick are only switched on, never off, so they must start
+				// inactive in the scene.
 				s1.SetActive(true);
 				s2.SetActive(true);
 				s3.SetActive(true);
@@ -112,7 +112,7 @@ public class InGameOverScript : MonoBehaviour {
 			
 			
 			// 1 or 2 hostages saved gives only objective 2. 3 or more gives objectives 2 and 3.
-			// The mapStars2 flag stops objective 2 from counting twice if both blocks ran.
+			// The mapStars2 flag stops objective 2 from counting again on a later win.
 			if(playerinfo.SaveHostage>0 && playerinfo.SaveHostage <=2){
 				
 				s2.SetActive(true);
@@ -1194,12 +1194,12 @@ public class InGameOverScript : MonoBehaviour {
             || UserProfile.currentMission == 8 || UserProfile.currentMission == 12 || UserProfile.currentMission == 16
 			|| UserProfile.currentMission == 21 || UserProfile.currentMission == 23 || UserProfile.currentMission == 25
 			|| UserProfile.currentMission == 27)
-            LabelNumberOfKill.Text=playerinfo.Killed+string.Empty;
+            LabelNumberOfKill.Text=playerinfo.Killed.ToString();
         else
             LabelNumberOfKill.Text = playerinfo.Killed + "/" + playerinfo.KillTime;
 		
 		
-		LabelNumberOfHeadshot.Text=playerinfo.HeadShot+string.Empty;
+		LabelNumberOfHeadshot.Text=playerinfo.HeadShot.ToString();
 		
 		float Acc=playerinfo.ShootedAcc;
 		float all =playerinfo.Shooted;
@@ -1295,11 +1295,11 @@ public class InGameOverScript : MonoBehaviour {
 			}
 		}
 		
-		LabelNumberBonus.Text=bonusWin+string.Empty;
+		LabelNumberBonus.Text=bonusWin.ToString();
 		
 		bonus+=bonusWin;
 		
-		LabelNumberTotal.Text=bonus+string.Empty;
+		LabelNumberTotal.Text=bonus.ToString();
 		
 		// Keeps the total in a static so it can still be read after this component is disabled.
 		scoreBunus=bonus;

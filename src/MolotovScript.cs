@@ -17,7 +17,7 @@ public class MolotovScript : MonoBehaviour
     /// </summary>
     private bool isBumzzz;
     private float timerDestruct;
-    private float timerHitDame; // if x > 1, hit dame
+    private float timerHitDame; // a hit lands once this reaches 1
     private GameObject player;
     private EnemyInfo enemyInfo;
     // Use this for initialization
@@ -54,7 +54,7 @@ public class MolotovScript : MonoBehaviour
         if (timerHitDame >= 1)
         {
             GameObject theHit = hit.gameObject;
-            if ((theHit) && theHit.GetComponent<Rigidbody>())
+            if (theHit && theHit.GetComponent<Rigidbody>())
             {
                 // spawnDog
                 GameObject spawndog = null;
@@ -109,10 +109,10 @@ public class MolotovScript : MonoBehaviour
                             spawndog.GetComponent<DestroyTimer>().enabled = true;
                         }
                         // destroy weapon gun
-                        Transform listObject = spawndog.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
-                        if (listObject.GetComponentsInChildren<Transform>().Length > 1)
+                        Transform tay = spawndog.transform.Find("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
+                        if (tay.GetComponentsInChildren<Transform>().Length > 1)
                         {
-                            Transform gun = listObject.GetChild(0);
+                            Transform gun = tay.GetChild(0);
                             if (!gun.gameObject.GetComponent<Rigidbody>())
                             {
                                 // The gun needs a Rigidbody so that it falls under physics once it

@@ -7,12 +7,12 @@ using UnityEngine;
 
 public class MuzzleFlashAnimate : MonoBehaviour 
 {
-	Vector3 temp;
+	Vector3 localAngles;
 	Animator anim;
 	// Use this for initialization
 	void Start ()
 	{
-		temp = transform.localEulerAngles;
+		localAngles = transform.localEulerAngles;
 		anim = GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>();
 	}
 	
@@ -20,8 +20,8 @@ public class MuzzleFlashAnimate : MonoBehaviour
 	void Update () 
 	{
 		transform.localScale = Vector3.one*Random.Range(0.5f,1.5f);
-		temp.z = Random.Range(0f,90f);
-		transform.localEulerAngles = temp;
+		localAngles.z = Random.Range(0f,90f);
+		transform.localEulerAngles = localAngles;
 
 	    if (!(transform.parent.parent != null && anim.GetCurrentAnimatorStateInfo(0).IsName("Idle")))
 	    {

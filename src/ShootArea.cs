@@ -57,9 +57,9 @@ public class ShootArea : MonoBehaviour
 			inAttackArea = true;
 			if(anim.GetBool ("IsGun"))
 			{
-				Transform temp = enemy.transform.Find ("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
-				if(temp.childCount > 0)
-					muzzle = temp.GetChild (0).Find ("MuzzleFlash");
+				Transform tay = enemy.transform.Find ("Ctrl Center/Ctrl Xg Bung Center/Ctrl Xg Chau/Xg.Bung/Xg.Long Nguc/Xg.Ba Vai P/Xg.Canh Tay1 P/Xg.Canh Tay2 P/Xg.Co Tay P/Xg.Ngon Tay P");
+				if(tay.childCount > 0)
+					muzzle = tay.GetChild (0).Find ("MuzzleFlash");
 			}
 			reAttackTime = enemyInfo.reattackTime;
 			attackTime = enemyInfo.timeWaitToAttack;
@@ -229,12 +229,12 @@ public class ShootArea : MonoBehaviour
 		isBom = true;
 		// Launch point at height 1.3, aimed at a random 0 or 1 unit ahead of the player
 		// (Random.Range with ints excludes the max).
-		Vector3 TARGET = transform.position;
-		TARGET.y = 1.3f;
-		Vector3 MYPOSITION = player.transform.position;
-		float random = (float)Random.Range(0, 2);
-		MYPOSITION += player.transform.forward * random;
-		Vector3 dir = (MYPOSITION) - (TARGET);   //ham so 45do
+		Vector3 launchPos = transform.position;
+		launchPos.y = 1.3f;
+		Vector3 targetPos = player.transform.position;
+		float forwardOffset = Random.Range(0, 2);
+		targetPos += player.transform.forward * forwardOffset;
+		Vector3 dir = targetPos - launchPos;   //ham so 45do
 		float h = dir.y;
 		dir.y = 0.0f;
 		float distance = dir.magnitude;

@@ -60,10 +60,10 @@ public class SpawnEnemy : MonoBehaviour
 
 			if(this.du != null)
 			{
-				Vector3 ved = transform.position;
-				ved.y += (0.8f);
-				GameObject du11 = Instantiate (du, ved, transform.rotation) as GameObject; //giay len dau enemy
-				du11.transform.parent = enemy.transform;
+				Vector3 duPosition = transform.position;
+				duPosition.y += (0.8f);
+				GameObject enemyDu = Instantiate (du, duPosition, transform.rotation) as GameObject; //giay len dau enemy
+				enemyDu.transform.parent = enemy.transform;
 				// ShootArea checks this exact name to smooth the height of enemies carrying du.
 				enemy.name = "Enemy Du(Clone)";
 			}
