@@ -117,7 +117,7 @@ public class AchievementLabel : MonoBehaviour
 	/// Scratch counter for owned guns; it is reset on every enable, so the total is rebuilt from
 	/// the arrays each time and never piles up.
 	/// </summary>
-	private int flag;
+	private int ownedGunCount;
 	/// <summary>
 	/// Saves the profile when the screen is hidden, so the unlock flag written in OnEnable is kept
 	/// even if no reward is claimed.
@@ -127,26 +127,26 @@ public class AchievementLabel : MonoBehaviour
 	}
 	void OnEnable ()
 	{
-		flag = 0;
+		ownedGunCount = 0;
 		// Counts every primary and secondary gun marked as owned (value 1); any other value is not
-		// counted. With 10 primaries and 5 secondaries owned, flag is 15.
+		// counted. Owning all 9 primaries and 6 secondaries gives 15.
 		for (int i = 0; i < UserProfile.playerPrigun.Length; i++) {
 			if(UserProfile.playerPrigun[i]==1){
-				flag++;
+				ownedGunCount++;
 			}				
 		}
 		for (int i = 0; i < UserProfile.playerSubgun.Length; i++) {
 			if(UserProfile.playerSubgun[i]==1){
-				flag++;
+				ownedGunCount++;
 			}			
 		}
 		// The count is stored before the NA counter below reads buy_all_guns, so that counter
 		// always shows the fresh total.
-		UserProfile.buy_all_guns = flag;
+		UserProfile.buy_all_guns = ownedGunCount;
 		// Owning 15 or more guns in all unlocks achievement slot 15, which AchievementReward pays
-		// out as "Get Button NA". Only a flag of 1 is written; dropping below 15 later does not
+		// out as "Get Button NA". Only a value of 1 is written; dropping below 15 later does not
 		// clear it.
-		if(flag>=15){
+		if(ownedGunCount>=15){
 			UserProfile.playerAchievements[15]=1;
 		}
 		

@@ -33,7 +33,7 @@ public class ChooseMapButtonClick : MonoBehaviour {
 			// the arrow buttons' changes. The label shows the index counted from one.
 			mapIndex = slide.selectedIndex;
 			if(lblStt){
-				lblStt.Text = mapIndex + 1 + string.Empty;
+				lblStt.Text = (mapIndex + 1).ToString();
 			}
 		}
 	}
@@ -66,7 +66,7 @@ public class ChooseMapButtonClick : MonoBehaviour {
 			// Maps past lockMission are locked, so Play is ignored for them.
 			if(slide.selectedIndex > UserProfile.lockMission)
 				return;
-			GoogleAnalytics.LogScreen(string.Concat("PlayLevel: ", mapIndex, " - ", LabelDescription.mapText[mapIndex] ));
+			GoogleAnalytics.LogScreen("PlayLevel: " + mapIndex + " - " + LabelDescription.mapText[mapIndex]);
 			UserProfile.currentMission = mapIndex;
 			// The real level is chosen by name through the Loading scene, which reads
 			// LoadAsync.levelName.

@@ -6,7 +6,7 @@ public class ChooseMapSetLang : MonoBehaviour
     public dfButton btnPlay, btnMission, btnAchievement, btnWeapon, btnMoreGame, btnYes, btnNo;
 
     public static System.DateTime currentDate;
-    public static long temp;
+    public static long lastPlayBinary;
 
     public GameObject mainPanel, dailyPanel;
     void Start()
@@ -33,13 +33,13 @@ public class ChooseMapSetLang : MonoBehaviour
             UserProfile.isFirstTime = 0;
             // Storing "0" makes FromBinary give a minimal date below, so the 24-hour check also
             // passes on first launch.
-            PlayerPrefs.SetString("LastPlayDate", 0 + string.Empty);
+            PlayerPrefs.SetString("LastPlayDate", "0");
         }
         currentDate = System.DateTime.Now;
         // A missing key defaults to now, giving a zero difference and no gift; a non-numeric
         // stored value makes Convert.ToInt64 throw.
-        temp = System.Convert.ToInt64(PlayerPrefs.GetString("LastPlayDate", System.DateTime.Now.ToBinary().ToString()));
-        DailyGift.lastPlay = System.DateTime.FromBinary(temp);
+        lastPlayBinary = System.Convert.ToInt64(PlayerPrefs.GetString("LastPlayDate", System.DateTime.Now.ToBinary().ToString()));
+        DailyGift.lastPlay = System.DateTime.FromBinary(lastPlayBinary);
         DailyGift.difference = currentDate - DailyGift.lastPlay;
         // The gift panel replaces the main panel once at least 24 hours have passed since the
         // stored date.

@@ -21,7 +21,7 @@ public class DailyGift : MonoBehaviour
 
 	public dfButton btnCollect;
 
-	private static int randoms;
+	private static int rewardIndex;
 
 	/// <summary>
 	/// Each value is a reward code: 999 and 666 give special weapons, the rest are coin amounts.
@@ -32,9 +32,9 @@ public class DailyGift : MonoBehaviour
 	{
 		// The int overload of Random.Range excludes the upper bound, so 0..6 covers all seven
 		// entries.
-		randoms = UnityEngine.Random.Range(0, 7);
+		rewardIndex = UnityEngine.Random.Range(0, 7);
 		lblTitle.Text = Language.DAILY_TITLE;
-		if (dailyReward[randoms] == 200)
+		if (dailyReward[rewardIndex] == 200)
 		{
 			if (Language.isEnglish)
 			{
@@ -45,7 +45,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC 200&";
 			}
 		}
-		else if (dailyReward[randoms] == 500)
+		else if (dailyReward[rewardIndex] == 500)
 		{
 			if (Language.isEnglish)
 			{
@@ -56,7 +56,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC 500&";
 			}
 		}
-		else if (dailyReward[randoms] == 1000)
+		else if (dailyReward[rewardIndex] == 1000)
 		{
 			if (Language.isEnglish)
 			{
@@ -67,7 +67,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC 1000&";
 			}
 		}
-		else if (dailyReward[randoms] == 1200)
+		else if (dailyReward[rewardIndex] == 1200)
 		{
 			if (Language.isEnglish)
 			{
@@ -78,7 +78,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC 1200&";
 			}
 		}
-		else if (dailyReward[randoms] == 350)
+		else if (dailyReward[rewardIndex] == 350)
 		{
 			if (Language.isEnglish)
 			{
@@ -89,7 +89,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC 350&";
 			}
 		}
-		else if (dailyReward[randoms] == 999)
+		else if (dailyReward[rewardIndex] == 999)
 		{
 			if (Language.isEnglish)
 			{
@@ -100,7 +100,7 @@ public class DailyGift : MonoBehaviour
 				lblInfoGift.Text = "BẠN NHẬN ĐƯỢC MỘT QUẢ BOM MÙ";
 			}
 		}
-		else if (dailyReward[randoms] == 666)
+		else if (dailyReward[rewardIndex] == 666)
 		{
 			if (Language.isEnglish)
 			{
@@ -119,14 +119,14 @@ public class DailyGift : MonoBehaviour
 			lastPlay = ChooseMapSetLang.currentDate;
 		}
 		// This overwrites the first-time values set just above, so lastPlay always comes from
-		// ChooseMapSetLang.temp.
+		// ChooseMapSetLang.lastPlayBinary.
 		ChooseMapSetLang.currentDate = DateTime.Now;
-		lastPlay = DateTime.FromBinary(ChooseMapSetLang.temp);
+		lastPlay = DateTime.FromBinary(ChooseMapSetLang.lastPlayBinary);
 		// Both dates are local time, so a difference of 25 hours passes the OnClick check.
 		difference = ChooseMapSetLang.currentDate - lastPlay;
 	}
 
-	private void ApplicationQuit()
+	private void SaveLastPlayDate()
 	{
 		PlayerPrefs.SetString("LastPlayDate", DateTime.Now.ToBinary().ToString());
 	}
@@ -137,40 +137,40 @@ public class DailyGift : MonoBehaviour
 		// closes and the date is saved either way.
 		if (difference.TotalHours > 24.0)
 		{
-			if (dailyReward[randoms] == 200)
+			if (dailyReward[rewardIndex] == 200)
 			{
 				UserProfile.coin += 200;
 			}
-			else if (dailyReward[randoms] == 500)
+			else if (dailyReward[rewardIndex] == 500)
 			{
 				UserProfile.coin += 500;
 			}
-			else if (dailyReward[randoms] == 1000)
+			else if (dailyReward[rewardIndex] == 1000)
 			{
 				UserProfile.coin += 1000;
 			}
-			else if (dailyReward[randoms] == 1200)
+			else if (dailyReward[rewardIndex] == 1200)
 			{
 				UserProfile.coin += 1200;
 			}
-			else if (dailyReward[randoms] == 350)
+			else if (dailyReward[rewardIndex] == 350)
 			{
 				UserProfile.coin += 350;
 			}
-			else if (dailyReward[randoms] == 999)
+			else if (dailyReward[rewardIndex] == 999)
 			{
 				// Index 1 of playerSpecialWeapons holds flashbangs and index 0 holds grenades,
 				// matching the labels set in Start.
 				UserProfile.playerSpecialWeapons[1]++;
 			}
-			else if (dailyReward[randoms] == 666)
+			else if (dailyReward[rewardIndex] == 666)
 			{
 				UserProfile.playerSpecialWeapons[0]++;
 			}
 		}
 		control.IsVisible = false;
 		// Saving the current time here starts the next 24-hour window from this click.
-		ApplicationQuit();
+		SaveLastPlayDate();
 		mainPanel.SetActive(true);
 		dailyPanel.SetActive(false);
 		UserProfile.SaveAll();

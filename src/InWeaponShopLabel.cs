@@ -36,13 +36,13 @@ public class InWeaponShopLabel : MonoBehaviour
 		lblSTOCK.Text = Language.STOCK;
 		lblErrDes.Text = Language.WAR_DES;
 		lblErrTitle.Text = Language.WAR_TITLE;
-		string text = UserProfile.coin + string.Empty;
+		string coinText = UserProfile.coin.ToString();
 		int count = 0;
-		for (int i = text.Length - 1; i >=0; i --){
+		for (int i = coinText.Length - 1; i >=0; i --){
 			count ++;
-			if (count %3 == 0 && i > 0) text = text.Insert(i, ".");
+			if (count %3 == 0 && i > 0) coinText = coinText.Insert(i, ".");
 		}
-		btnMoney.Text = text;
+		btnMoney.Text = coinText;
 	}
 
 	void LateUpdate()
@@ -51,13 +51,13 @@ public class InWeaponShopLabel : MonoBehaviour
 		// match and the text is rebuilt every frame.
 		if (btnMoney.Text != UserProfile.coin.ToString())
 		{
-			string text = UserProfile.coin + string.Empty;
+			string coinText = UserProfile.coin.ToString();
 			int count = 0;
-			for (int i = text.Length - 1; i >=0; i --){
+			for (int i = coinText.Length - 1; i >=0; i --){
 				count ++;
-				if (count %3 == 0 && i > 0) text = text.Insert(i, ".");
+				if (count %3 == 0 && i > 0) coinText = coinText.Insert(i, ".");
 			}
-			btnMoney.Text = text;
+			btnMoney.Text = coinText;
 		}
 	}
 }

@@ -54,17 +54,17 @@ public class LabelDescription : MonoBehaviour
 
 
     private dfLabel lblDes;
-    private string temp;
+    private string typedText;
     private char[] arrString;
     private float timer;
     private float timerAnim;
-    private int flagIndex;
+    private int typingIndex;
     void Start()
     {
         GoogleAnalytics.LogScreen("ChooseMap Screen");
         Time.timeScale = 1f;
         lblDes = transform.GetComponent<dfLabel>();
-        flagIndex = slide.selectedIndex;
+        typingIndex = slide.selectedIndex;
         levelDes1 = Language.Level1;
         levelDes2 = Language.Level2;
         levelDes3 = Language.Level3;
@@ -207,7 +207,7 @@ public class LabelDescription : MonoBehaviour
             }
             // Clearing the typing state means an unlocked map restarts its description from the
             // first character.
-            temp = string.Empty;
+            typedText = string.Empty;
             timer = 0;
             timerAnim = 0;
             charIndex = 0;
@@ -218,16 +218,16 @@ public class LabelDescription : MonoBehaviour
             // mapText is read directly with selectedIndex, so the coverflow must never expose more
             // than 28 items.
             lblMapname.Text = mapText[slide.selectedIndex];
-            // A changed selection restarts the typewriter; flagIndex holds the index currently
+            // A changed selection restarts the typewriter; typingIndex holds the index currently
             // being typed.
-            if (flagIndex != slide.selectedIndex)
+            if (typingIndex != slide.selectedIndex)
             {
                 lblDes.Text = string.Empty;
-                temp = string.Empty;
+                typedText = string.Empty;
                 timer = 0;
                 timerAnim = 0;
                 charIndex = 0;
-                flagIndex = slide.selectedIndex;
+                typingIndex = slide.selectedIndex;
             }
             // This check runs before arrString is refreshed, so it compares against the previous
             // selection's text; an empty description ends immediately.
@@ -236,8 +236,7 @@ public class LabelDescription : MonoBehaviour
                 animSprite.SpriteName = "tell1";
                 return;
             }
-            // Rebuilt every frame so a description whose Language text changes is picked up; the
-            // default branch mirrors Start.
+            // Rebuilt every frame from the current selection; the default branch mirrors Start.
             switch (slide.selectedIndex)
             {
                 case 0:
@@ -334,8 +333,8 @@ public class LabelDescription : MonoBehaviour
             // longer at low frame rates.
             if (timer >= 0.02f)
             {
-                temp += arrString[charIndex];
-                lblDes.Text = temp;
+                typedText += arrString[charIndex];
+                lblDes.Text = typedText;
                 charIndex++;
                 timer = 0f;
             }

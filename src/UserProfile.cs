@@ -99,7 +99,7 @@ public class UserProfile : MonoBehaviour {
 
 
 	/// <summary>
-	/// Seeds storage only while the stored "isFirstTime" flag is missing or 1. Because a missing
+	/// Seeds storage only while the stored "isFirstTime" flag is missing or not 0. Because a missing
 	/// key reads as 1 and the seed writes 1 back, every call reseeds until other code stores 0,
 	/// which erases progress already saved.
 	/// </summary>
@@ -118,8 +118,6 @@ public class UserProfile : MonoBehaviour {
 
 
 		SecuredPlayerPrefs.SetInt("coin", coin);
-		// The value read back here is not used afterward.
-		int x = SecuredPlayerPrefs.GetInt("coin");
 
 		// Stores 0 regardless of the isRemoveAds static, whose initial value is 1.
 		SecuredPlayerPrefs.SetInt("isRemoveAds", 0);
