@@ -179,11 +179,11 @@ public class Manager_Motion : MonoBehaviour
 
     public void enter_in_ForgotId()
     {
-        var text = forgot_inputfield.text;
+        var email = forgot_inputfield.text;
         forgot_inputfield.text = string.Empty;
-        if (Util.IsEmail(text))
+        if (Util.IsEmail(email))
         {
-            get(2, getForgot_Sentence(text));
+            get(2, getForgot_Sentence(email));
         }
         else
         {
@@ -195,13 +195,13 @@ public class Manager_Motion : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            var text = register_inputfield.text;
+            var email = register_inputfield.text;
             register_inputfield.text = string.Empty;
-            if (text.CompareTo(string.Empty) != 0)
+            if (email.CompareTo(string.Empty) != 0)
             {
-                if (Util.IsEmail(text))
+                if (Util.IsEmail(email))
                 {
-                    get(3, getRegisterEmail_Sentence(inputMotionID, text));
+                    get(3, getRegisterEmail_Sentence(inputMotionID, email));
                     inputMotionID = string.Empty;
                 }
                 else
@@ -270,8 +270,7 @@ public class Manager_Motion : MonoBehaviour
     private IEnumerator WaitForRequest(int id, WWW www)
     {
         yield return www;
-        var hasCompleteListener = OnHttpRequest != null;
-        if (hasCompleteListener)
+        if (OnHttpRequest != null)
         {
             OnHttpRequest(id, www);
         }
@@ -456,14 +455,12 @@ public class Manager_Motion : MonoBehaviour
 
     public string getRegisterEmail_Sentence(string pSerialNum, string pEmail)
     {
-        var sentence = basicUrl + "register_email.php?serial=" + Uri.EscapeDataString(pSerialNum) + "&email=" + Uri.EscapeDataString(pEmail);
-        return sentence;
+        return basicUrl + "register_email.php?serial=" + Uri.EscapeDataString(pSerialNum) + "&email=" + Uri.EscapeDataString(pEmail);
     }
 
     public string getForgot_Sentence(string pEmail)
     {
-        var sentence = basicUrl + "foget_serial.php?email=" + Uri.EscapeDataString(pEmail);
-        return sentence;
+        return basicUrl + "foget_serial.php?email=" + Uri.EscapeDataString(pEmail);
     }
 
     public string getDeleteDevice_Sentence(string pSerialNum, int pSeq)

@@ -317,8 +317,8 @@ namespace IxdaLix
             }
             else
             {
-                // Every request error is reported as an unsupported device. The error text goes
-                // into the event Message, and MPGuideManager shows that text.
+                // Every request error is reported as an unsupported device, with the error text in
+                // the event Message.
                 mLoadingResult = MotionSdkLoader.ERROR_NOTSUPPORT_DEVICE;
             }
 

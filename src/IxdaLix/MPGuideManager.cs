@@ -236,20 +236,20 @@ namespace IxdaLix
 					ToggleText();
 				}
 
-				bool isLandscape = false;
-				bool isLandscapeUpsidedown = false;
+				bool isPortrait = false;
+				bool isPortraitUpsidedown = false;
 				bool isLandscapeLeft = false;
 				bool isLandscapeRight = false;
 
-				// Only one guide picture is shown, the one for the current orientation. The flag
-				// isLandscape marks Portrait. Any other orientation value hides all four pictures.
+				// Only one guide picture is shown, the one for the current orientation. Any other
+				// orientation value hides all four pictures.
 				if (Screen.orientation == ScreenOrientation.Portrait)
 				{
-					isLandscape = true;
+					isPortrait = true;
 				}
 				else if (Screen.orientation == ScreenOrientation.PortraitUpsideDown)
 				{
-					isLandscapeUpsidedown = true;
+					isPortraitUpsidedown = true;
 				}
 				else if (Screen.orientation == ScreenOrientation.LandscapeLeft)
 				{
@@ -260,8 +260,8 @@ namespace IxdaLix
 					isLandscapeRight = true;
 				}
 
-				m_guidePortrait.SetActive (isLandscape);
-				m_guidePortraitUpsidedown.SetActive (isLandscapeUpsidedown);
+				m_guidePortrait.SetActive (isPortrait);
+				m_guidePortraitUpsidedown.SetActive (isPortraitUpsidedown);
 				m_guideLandscapeLeft.SetActive (isLandscapeLeft);
 				m_guideLandscapeRight.SetActive (isLandscapeRight);
 				}
@@ -281,8 +281,7 @@ namespace IxdaLix
 			yield return www;
 			// Listeners of OnHttpRequest are told first. The body of a request without an error is
 			// then parsed as JSON, whatever the request id.
-			bool hasCompleteListener = !(OnHttpRequest == null);
-			if (hasCompleteListener) {
+			if (OnHttpRequest != null) {
 				OnHttpRequest (id, www);
 			}
 			Debug.Log ("Result : " + www.text);

@@ -76,8 +76,8 @@ namespace IxdaLix
 				{
 					movespeed += increasespeed;
 				}
-				float clampx = chs.touchpos.x - movespeed;
-				if (0 < clampx){
+				float nextX = chs.touchpos.x - movespeed;
+				if (0 < nextX){
 					chs.touchpos.x -= movespeed;
 					chs.tempFirePos.x -= movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
@@ -98,8 +98,8 @@ namespace IxdaLix
 				{
 					movespeed += increasespeed;
 				}
-				float clampx = chs.touchpos.x + movespeed;
-				if (screenwidth > clampx)
+				float nextX = chs.touchpos.x + movespeed;
+				if (screenwidth > nextX)
 				{
 					chs.touchpos.x += movespeed;
 					chs.tempFirePos.x += movespeed;
@@ -118,8 +118,8 @@ namespace IxdaLix
 				{
 					movespeed += increasespeed;
 				}
-				float clampy = chs.touchpos.y - movespeed;
-				if (0 < clampy){
+				float nextY = chs.touchpos.y - movespeed;
+				if (0 < nextY){
 					chs.touchpos.y -= movespeed;
 					chs.tempFirePos.y -= movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
@@ -137,8 +137,8 @@ namespace IxdaLix
 				{
 					movespeed += increasespeed;
 				}
-				float clampy = chs.touchpos.y + movespeed;
-				if (screenheight > clampy){
+				float nextY = chs.touchpos.y + movespeed;
+				if (screenheight > nextY){
 					chs.touchpos.y += movespeed;
 					chs.tempFirePos.y += movespeed;
 					chs.zoomPos = chs.mainCam.ScreenToWorldPoint(new Vector3(chs.touchpos.x,chs.touchpos.y,chs.mainCam.farClipPlane));
