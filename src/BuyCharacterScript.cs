@@ -48,13 +48,13 @@ public class BuyCharacterScript : MonoBehaviour
 			gameObject.SetActive (false);
 
 			//tinh lai dong tien
-			string text = UserProfile.coin + string.Empty;
+			string coinView = UserProfile.coin.ToString();
 			int count = 0;
-			for (int i = text.Length - 1; i >=0; i --){
+			for (int i = coinView.Length - 1; i >=0; i --){
 				count ++;
-				if (count %3 == 0 && i > 0) text = text.Insert(i, ".");
+				if (count %3 == 0 && i > 0) coinView = coinView.Insert(i, ".");
 			}
-			money.Text = text;
+			money.Text = coinView;
 			UserProfile.SaveAll();
 
 			//tracking google analytics
@@ -95,6 +95,6 @@ public class BuyCharacterScript : MonoBehaviour
 		if(moneyNeed == 10000)
 			GetComponent<dfButton>().Text = "10.000";
 		else
-			GetComponent<dfButton>().Text = moneyNeed + string.Empty;
+			GetComponent<dfButton>().Text = moneyNeed.ToString();
 	}
 }

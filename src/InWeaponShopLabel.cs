@@ -36,13 +36,13 @@ public class InWeaponShopLabel : MonoBehaviour
 		lblSTOCK.Text = Language.STOCK;
 		lblErrDes.Text = Language.WAR_DES;
 		lblErrTitle.Text = Language.WAR_TITLE;
-		string coinText = UserProfile.coin.ToString();
+		string coinView = UserProfile.coin.ToString();
 		int count = 0;
-		for (int i = coinText.Length - 1; i >=0; i --){
+		for (int i = coinView.Length - 1; i >=0; i --){
 			count ++;
-			if (count %3 == 0 && i > 0) coinText = coinText.Insert(i, ".");
+			if (count %3 == 0 && i > 0) coinView = coinView.Insert(i, ".");
 		}
-		btnMoney.Text = coinText;
+		btnMoney.Text = coinView;
 	}
 
 	void LateUpdate()
@@ -51,13 +51,13 @@ public class InWeaponShopLabel : MonoBehaviour
 		// match and the text is rebuilt every frame.
 		if (btnMoney.Text != UserProfile.coin.ToString())
 		{
-			string coinText = UserProfile.coin.ToString();
+			string coinView = UserProfile.coin.ToString();
 			int count = 0;
-			for (int i = coinText.Length - 1; i >=0; i --){
+			for (int i = coinView.Length - 1; i >=0; i --){
 				count ++;
-				if (count %3 == 0 && i > 0) coinText = coinText.Insert(i, ".");
+				if (count %3 == 0 && i > 0) coinView = coinView.Insert(i, ".");
 			}
-			btnMoney.Text = coinText;
+			btnMoney.Text = coinView;
 		}
 	}
 }

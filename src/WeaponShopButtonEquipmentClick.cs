@@ -310,11 +310,11 @@ public class WeaponShopButtonEquipmentClick : MonoBehaviour {
 		// Formats the coin count with a dot every three digits from the right, e.g. 1234567
 		// becomes "1.234.567". Inserting at j only shifts characters at or after j, so the digits
 		// still to visit keep their positions. j > 0 stops a leading dot, so 123 stays "123".
-		string coinView = UserProfile.coin + string.Empty;
-		int temp = 0;
+		string coinView = UserProfile.coin.ToString();
+		int digitCount = 0;
 		for (int j = coinView.Length - 1; j >=0; j--) {
-			temp++;
-			if(temp%3 == 0 && j > 0)
+			digitCount++;
+			if(digitCount%3 == 0 && j > 0)
 				coinView = coinView.Insert(j, ".");
 		}
 		btnMoney.Text = coinView;

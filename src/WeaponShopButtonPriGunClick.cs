@@ -61,7 +61,7 @@ public class WeaponShopButtonPriGunClick : MonoBehaviour {
 		// This looks the label up by name in the scene. Every gun button writes the same total to
 		// it.
 		NumberOfStar = GameObject.Find ("Label CurrentStar").GetComponent<dfLabel> (); 
-		NumberOfStar.Text = currentStar + string.Empty;
+		NumberOfStar.Text = currentStar.ToString();
 		
 	}
 	
@@ -545,11 +545,11 @@ public class WeaponShopButtonPriGunClick : MonoBehaviour {
 		
 		
 		// Same dot grouping as the equipment shop: 1234567 is shown as "1.234.567".
-		string coinView = UserProfile.coin + string.Empty;
-		int temp = 0;
+		string coinView = UserProfile.coin.ToString();
+		int digitCount = 0;
 		for (int j = coinView.Length - 1; j >=0; j--) {
-			temp++;
-			if(temp%3 == 0 && j > 0)
+			digitCount++;
+			if(digitCount%3 == 0 && j > 0)
 				coinView = coinView.Insert(j, ".");
 		}
 		btnMoney.Text = coinView;

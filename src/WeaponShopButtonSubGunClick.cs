@@ -318,17 +318,17 @@ public class WeaponShopButtonSubGunClick : MonoBehaviour
 			// Groups digits in threes from the right with '.' as separator. The insert falls to
 			// the left of the current digit, so indexes still to visit are unchanged. For example,
 			// 1234567 gives 1.234.567; a value of three digits or fewer is left as is.
-			string a = UserProfile.coin+string.Empty;
-			int j =0;
-			for(int i = a.Length-1;i>=0;i--)
+			string coinView = UserProfile.coin.ToString();
+			int digitCount =0;
+			for(int i = coinView.Length-1;i>=0;i--)
 			{
-				j++;
-				if(j%3==0 && i > 0)
+				digitCount++;
+				if(digitCount%3==0 && i > 0)
 				{
-					a= a.Insert(i,".");
+					coinView= coinView.Insert(i,".");
 				}
 			}
-			btnMoney.Text = a;
+			btnMoney.Text = coinView;
 			UserProfile.SaveAll();
 
 	}

@@ -25,58 +25,58 @@ public class WeaponShopBuyBullet : MonoBehaviour
 		// rather than the position in this list.
 		if(numOfBullet.name =="Label NumberOfBullet M16")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[5];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[5].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet AKGOLD")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[0];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[0].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet AK")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[1];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[1].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet AWP")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[2];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[2].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet M3")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[3];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[3].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet M4A1")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[4];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[4].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet M249")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[6];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[6].ToString();
 		}else if(numOfBullet.name =="Label NumberOfBullet XM1014")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[8];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[8].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet MP5")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerPrigunAmmoSec[7];
+			numOfBullet.Text = UserProfile.playerPrigunAmmoSec[7].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet DESERTEAGLE")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[0];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[0].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet FIVESEVEN")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[1];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[1].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet GLOCK18")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[2];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[2].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet COLTA ANACONDA")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[3];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[3].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet LASER")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[4];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[4].ToString();
 		}else if(numOfBullet.name == "Label NumberOfBullet M9A1")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSubgunAmmoSec[5];
+			numOfBullet.Text = UserProfile.playerSubgunAmmoSec[5].ToString();
 		}else if(numOfBullet.name == "Label NumberOfFLASHBANG")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSpecialWeapons[1];
+			numOfBullet.Text = UserProfile.playerSpecialWeapons[1].ToString();
 		}else if(numOfBullet.name == "Label NumberOfGRENADE")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSpecialWeapons[0];
+			numOfBullet.Text = UserProfile.playerSpecialWeapons[0].ToString();
 		}else if(numOfBullet.name == "Label NumberOfMOLOTOVCOKTAIL")
 		{
-			numOfBullet.Text = string.Empty+UserProfile.playerSpecialWeapons[2];
+			numOfBullet.Text = UserProfile.playerSpecialWeapons[2].ToString();
 		}
 		
 	}
@@ -514,17 +514,17 @@ public class WeaponShopBuyBullet : MonoBehaviour
 						}
 					}
 			// Same right-to-left grouping as the sidearm panel: 12500 gives 12.500.
-			string a = UserProfile.coin+string.Empty;
-			int i =0;
-			for(int j = a.Length-1;j>=0;j--)
+			string coinView = UserProfile.coin.ToString();
+			int digitCount =0;
+			for(int j = coinView.Length-1;j>=0;j--)
 			{
-				i++;
-				if(i%3==0 && j > 0)
+				digitCount++;
+				if(digitCount%3==0 && j > 0)
 				{
-					a= a.Insert(j,".");
+					coinView= coinView.Insert(j,".");
 				}
 			}
-			btnMoney.Text = a;
+			btnMoney.Text = coinView;
 			UserProfile.SaveAll();
 	}
 
