@@ -135,7 +135,7 @@ public class WeaponShopButtonEquipmentClick : MonoBehaviour {
 		}
 		else if (control.name == "Button Buy KEVLAR") 
 		{
-			// The existing comment means "when not yet bought". Coins are taken only when the
+			// "khi chưa mua" means "when not yet bought". Coins are taken only when the
 			// balance is at least priceMoney, so an exact balance can buy and the coin count never
 			// drops below zero here.
 			if(i == 1) // khi chưa mua
